@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.CompilerServices;
+using Sytemex.Converter.UI.Utils;
+
+namespace Sytemex.Converter.UI.Model
+{
+    internal class CTMMpeg : CTMFormat
+    {
+        protected override OutputFileParameters CreateConversionParameters(FileForConvert file, CAVEditLib.CVideoStreamInfo videoStream)
+        {
+            var parameters = base.CreateConversionParameters(file, videoStream);
+
+            if(parameters.VideoEncoder != "MPEG1" || parameters.VideoEncoder != "MPEG2")
+                parameters.VideoEncoder = "mpeg2video";
+
+            return parameters;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.CompilerServices;
+using Sytemex.Converter.UI.Utils;
+
+namespace Sytemex.Converter.UI.Model
+{
+    internal class CTMWMV : CTMFormat
+    {
+        protected override OutputFileParameters CreateConversionParameters(FileForConvert file, CAVEditLib.CVideoStreamInfo videoStream)
+        {
+            var parameters = base.CreateConversionParameters(file, videoStream);
+
+            if(parameters.VideoEncoder != "WMV7" || parameters.VideoEncoder != "WMV8")
+                parameters.VideoEncoder = "wmv2";
+
+            return parameters;
+        }
+    }
+}
