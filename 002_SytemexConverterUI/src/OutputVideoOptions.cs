@@ -9,7 +9,7 @@
  */
 using System;
 using CAVEditLib;
-using Sytemex.Converter.Properties;
+using Sytemex.Converter.UI.Properties;
 using Sytemex.Converter.UI.Model;
 using System.Windows.Forms;
 
@@ -165,9 +165,9 @@ namespace Sytemex.Converter.UI
 			// Only the languages of the first audio stream and the first subtitle stream are
 			// carried over.
 			if (_converter.AVPrope.AudioStreamCount > 0)
-				outputOptions.AudioLanguage = _converter.AVPrope.AudioStreamInfos[0].Language;
+				outputOptions.AudioLanguage = _converter.AVPrope.get_AudioStreamInfos(0).Language;
 			if (_converter.AVPrope.SubtitleStreamCount > 0)
-				outputOptions.SubtitleLanguage = _converter.AVPrope.SubtitleStreamInfos[0].Language;
+				outputOptions.SubtitleLanguage = _converter.AVPrope.get_SubtitleStreamInfos(0).Language;
 		}
 
 		private void SetTimeFrame(ICOutputOptions outputOptions, ICInputOptions inputOptions, OutputFileParameters parameters)

@@ -31,8 +31,8 @@ namespace Sytemex.Converter.UI.Model
         static ICAVConverter _Converter = null;
 
         static string _logPath = AppVM.GetFolderForSaveLog() + "LogCAV.txt";
-        static CLogLevel _logLevel = CLogLevel.ll_Debug;
-        static CThreadPriority _threadPriority = CThreadPriority.tp_High;
+        static CLogLevel _logLevel = CLogLevel.cllDebug;
+        static CThreadPriority _threadPriority = CThreadPriority.ctpHigher;
         static int _threadCount = Environment.ProcessorCount + 1;
         static System.Windows.Forms.Timer _timerConvert;
 

@@ -26,7 +26,7 @@ namespace Sytemex.Converter.UI.Model
         {
             OutputFileParameters parameters = base.CreateConversionParameters(file, videoStream);
 
-            parameters.TargetType = CAVEditLib.COptionTargetType.otDVD;
+            parameters.TargetType = CAVEditLib.COptionTargetType.cttDVD;
 
             return parameters;
         }

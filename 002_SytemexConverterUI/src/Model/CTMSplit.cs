@@ -237,7 +237,7 @@ namespace Sytemex.Converter.UI.Model
 
             FilesController.Instance.ClearCollection();
 
-            FilesController.AddFiles(true, file.FullName);
+            FilesController.AddFiles(true, new[] { file.FullName });
 
             FileForConvert newFile = FilesController.Instance.FileForConvertCollection[0];
 

@@ -11,7 +11,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Animation;
-using Sytemex.Converter.UI.Common;
 using Sytemex.Converter.UI.Properties;
 using System.Windows.Media.Imaging;
 using System.Windows;

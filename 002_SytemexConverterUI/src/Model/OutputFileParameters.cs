@@ -9,7 +9,7 @@
  */
 using System.IO;
 using CAVEditLib;
-using Sytemex.Converter.Properties;
+using Sytemex.Converter.UI.Properties;
 
 namespace Sytemex.Converter.UI.Model
 { 
@@ -120,7 +120,7 @@ namespace Sytemex.Converter.UI.Model
 		internal static readonly int AUDIO_CHANNELS_DEFAULT = -1;
 		internal static readonly int AUDIO_SAMPLERATE_DEFAULT = -1;
 		internal static readonly int? FRAME_RATE_DEFAULT = null;
-		internal static readonly COptionTargetType TARGET_TYPE_DEFAULT = COptionTargetType.COPTION_TARGETTYPE_NONE;
+		internal static readonly COptionTargetType TARGET_TYPE_DEFAULT = COptionTargetType.cttIgnore;
 		internal static readonly int QUALITY_SCALE_DEFAULT = 31;
 		internal static readonly string OUTPUT_FILE_SUFFIX_DEFAULT = "";
 		internal static readonly bool SHOULD_RESCALE_DEFAULT = true;

@@ -14,14 +14,11 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Threading;
 using Sytemex.Converter.UI.Utils;
-using Sytemex.Converter.UI.Extensions;
-using USL = Sytemex.Converter.UI.Utils.SystemLaunching;
 using MC = Sytemex.Converter.UI.Model.Config;
 using System.Windows.Media;
 using System.IO;
 using System.Drawing.Drawing2D;
 using Sytemex.Converter.UI.Model;
-using Sytemex.Converter.UI.Substitutions;
 using Sytemex.Converter.UI.Controls;
 
 namespace Sytemex.Converter.UI.ViewModel

@@ -10,7 +10,6 @@ using System.Windows.Media.Imaging;
 using Sytemex.Converter.UI.Model;
 using Sytemex.Converter.UI.Utils;
 using Microsoft.Win32;
-using USL = Sytemex.Converter.UI.Utils.SystemLaunching;
 using Sytemex.Converter.UI.Properties;
 
 namespace Sytemex.Converter.UI.ViewModel

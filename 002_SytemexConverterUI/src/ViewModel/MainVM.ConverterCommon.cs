@@ -11,8 +11,6 @@ using System.Windows.Media.Animation;
 using System.Collections.Generic;
 using Sytemex.Converter.UI.Model;
 using System.Windows;
-using Sytemex.Converter.UI.Model.SourceShare;
-using Sytemex.Converter.UI.Model.RPFinder;
 using System.Linq.Expressions;
 
 namespace Sytemex.Converter.UI.ViewModel

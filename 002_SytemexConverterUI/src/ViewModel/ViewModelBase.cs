@@ -4,6 +4,7 @@
  */
 using System.ComponentModel;
 using System;
+using System.Runtime.CompilerServices;
 
 namespace Sytemex.Converter.UI.ViewModel
 {
@@ -21,7 +22,7 @@ namespace Sytemex.Converter.UI.ViewModel
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void OnPropertyChanged(string propertyName)
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
 
             if (PropertyChanged != null)
