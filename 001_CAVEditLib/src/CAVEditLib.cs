@@ -360,8 +360,21 @@ namespace CAVEditLib {
             this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(eventSource));
         }
 
+        /// <summary>
+        /// Unadvises every helper still advised and releases the connection point, as the last
+        /// remove does.
+        /// </summary>
         public void Dispose() {
-            this.Finalize();
+            lock (this) {
+                if ((this.m_ConnectionPoint != null)) {
+                    foreach (ICAVConverterEvents_SinkHelper sinkHelper in this.m_aEventSinkHelpers) {
+                        this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             System.GC.SuppressFinalize(this);
         }
     }
@@ -515,6 +528,66 @@ namespace CAVEditLib {
         public virtual extern void set_CustomHookInfo(
             [System.Runtime.InteropServices.In()] int ATaskIndex, 
             [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] [System.Runtime.InteropServices.In()] CCustomHookInfo Value);
+
+        [System.Runtime.InteropServices.DispId(217)]
+        public virtual extern CAVPrope AVPrope {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(218)]
+        public virtual extern CInputOptions InputOptions {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(219)]
+        public virtual extern COutputOptions OutputOptions {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(221)]
+        public virtual extern CThreadPriority ThreadPriority {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.In()]
+            set;
+        }
+
+        [System.Runtime.InteropServices.DispId(222)]
+        public virtual extern string LogPath {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.In()] [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            set;
+        }
+
+        [System.Runtime.InteropServices.DispId(223)]
+        public virtual extern CLogLevel LogLevel {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.In()]
+            set;
+        }
+
+        [System.Runtime.InteropServices.DispId(224)]
+        public virtual extern int TasksCount {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(225)]
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+        public virtual extern CProgressInfo get_ProgressInfo([System.Runtime.InteropServices.In()] int ATaskIndex);
     }
 
     /// <summary>
@@ -790,11 +863,81 @@ namespace CAVEditLib {
         [System.Runtime.InteropServices.DispId(240)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void SaveCurrentFrame([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string AFileName);
+
+        [System.Runtime.InteropServices.DispId(202)]
+        public virtual extern string FileName {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(203)]
+        public virtual extern string ForceFormat {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(215)]
+        public virtual extern CFileStreamInfo FileStreamInfo {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(216)]
+        public virtual extern int FirstVideoStreamIndex {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(217)]
+        public virtual extern int FirstAudioStreamIndex {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(218)]
+        public virtual extern int VideoStreamCount {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(219)]
+        public virtual extern int AudioStreamCount {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(220)]
+        public virtual extern int SubtitleStreamCount {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(221)]
+        public virtual extern CVideoStreamInfo FirstVideoStreamInfo {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(224)]
+        public virtual extern CAudioStreamInfo FirstAudioStreamInfo {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            get;
+        }
+
+        [System.Runtime.InteropServices.DispId(225)]
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+        public virtual extern CAudioStreamInfo get_AudioStreamInfos([System.Runtime.InteropServices.In()] int Index);
     }
 
     /// <summary>
-    /// Another creatable ComImport class. Its only member, Init, is dispatched by DispId 206 and
-    /// reports failures as exceptions.
+    /// Another creatable ComImport class. Its Init is dispatched by DispId 206 and reports
+    /// failures as exceptions.
     /// </summary>
     [System.Runtime.InteropServices.Guid("E8B94999-20E9-4393-886C-341371C73E16")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
@@ -804,6 +947,35 @@ namespace CAVEditLib {
         [System.Runtime.InteropServices.DispId(206)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Init();
+
+        [System.Runtime.InteropServices.DispId(201)]
+        public virtual extern string FileName {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.In()] [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            set;
+        }
+
+        [System.Runtime.InteropServices.DispId(202)]
+        public virtual extern string FileFormat {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.In()] [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            set;
+        }
+
+        [System.Runtime.InteropServices.DispId(203)]
+        public virtual extern long TimeStart {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [param: System.Runtime.InteropServices.In()]
+            set;
+        }
     }
 
     /// <summary>
