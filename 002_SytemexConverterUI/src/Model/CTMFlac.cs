@@ -15,7 +15,7 @@ namespace Sytemex.Converter.UI.Model
         private List<long> _trackStartTimes = new List<long>();
         private List<string> _trackNames = new List<string>();
 
-        private readonly string _cueSheetTagName = "CUESHHEET";
+        private readonly string _cueSheetTagName = "CUESHEET";
 
         private readonly string _cueExtension = "cue";
 
