@@ -87,6 +87,8 @@ namespace Sytemex.Converter.UI.Model
         public DateTime LastCheckDateAndTime { get; set; }
         
         public bool CheckUpdates { get; set; }
+
+        public string UpdateUrl { get; set; }
         
         public bool NeedSave { get; set; }
 
@@ -115,6 +117,7 @@ namespace Sytemex.Converter.UI.Model
         {
             LastCheckDateAndTime = DateTime.MinValue;
             CheckUpdates = true;
+            UpdateUrl = Properties.Resources.Site;
             NeedSave = true;
         }
 
