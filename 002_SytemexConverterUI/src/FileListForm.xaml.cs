@@ -507,7 +507,7 @@ namespace Sytemex.Converter.UI
         {
             // The wheel over an item's border, like PreviewMouseWheel on the grid, is passed to
             // the scroll viewer's MouseWheel method.
-            this.scrollVeiwerDevices.MouseWheel();
+            this.scrollVeiwerDevices.MouseWheel(e.Delta);
         }
 
         private void TextBox_PreviewKeyUp(object sender, KeyEventArgs e)

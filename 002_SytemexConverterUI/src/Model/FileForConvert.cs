@@ -14,11 +14,8 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Input;
 using System.Windows.Media;
-using Converter.UI.Vew__Model;
-using Pion;
 using System.Windows.Media.Imaging;
 using Sytemex.Converter.UI.Utils;
-using Sytemex.Converter.UI.View;
 using Sytemex.Converter.UI.ViewModel;
 using System.Windows;
 
@@ -53,6 +50,20 @@ namespace Sytemex.Converter.UI.Model {
     /// true если есть подпись
     /// </summary>
     public bool IsContentSubtitle { get; set; }
+
+    FileInfo _subtitleFile;
+    /// <summary>
+    /// Subtitle file chosen for this file, null while none is; IsContentSubtitle follows it.
+    /// </summary>
+    public FileInfo SubtitleFile {
+      get {
+        return _subtitleFile;
+      }
+      set {
+        _subtitleFile = value;
+        IsContentSubtitle = value != null;
+      }
+    }
 
     /// <summary>
     /// Размер файла
@@ -533,7 +544,7 @@ namespace Sytemex.Converter.UI.Model {
     /// afterwards, so during that chain the NameVideo fallback has no file to read.
     /// </summary>
     public FileForConvert(FileInfo pathToFile)
-      : this(pathToFile.Name, new TimeSpan(0), pathToFile.Extension, "T", "/Resources/Images/fileImage1.png", true) {
+      : this(pathToFile.Name, new TimeSpan(0), pathToFile.Extension, "T", "/Resources/Images/fileImage1.png", false) {
       FileInfo = pathToFile;
       // Written straight to the field, so no notification is raised.
       _isEmpty = false;
@@ -750,15 +761,15 @@ namespace Sytemex.Converter.UI.Model {
     /// </summary>
     public ICommand PlayVideoFileAfterConvert {
       get {
-        // GetOrCreateCommand comes from ViewModelBase and receives the property expression
+        // GetOrCreateCommand comes from ViewModelBase.Commands and receives the property expression
         // together with the action to run.
-        return GetOrCreateCommand(() => PlayVideoFileAfterConvert, PlayConvertedVideoFile);
+        return Commands.GetOrCreateCommand(() => PlayVideoFileAfterConvert, PlayConvertedVideoFile);
       }
     }
 
     public ICommand DeleteCommand {
       get {
-        return GetOrCreateCommand(() => DeleteCommand, DeleteFileFromList);
+        return Commands.GetOrCreateCommand(() => DeleteCommand, DeleteFileFromList);
       }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using Sytemex.Converter.UI.Utils;
 
@@ -97,6 +98,21 @@ namespace Sytemex.Converter.UI.Model
 
         private static void CopySubtitleFileToOutput(FileForConvert item)
         {
+            if (item.SubtitleFile == null || item.FileInfoResultConvert == null)
+                return;
+
+            // The subtitle goes beside the converted file under its name: "clip.mp4" and "subs.srt"
+            // give "clip.srt".
+            string target = Path.Combine(item.FileInfoResultConvert.DirectoryName,
+                Path.GetFileNameWithoutExtension(item.FileInfoResultConvert.Name) + item.SubtitleFile.Extension);
+            try
+            {
+                item.SubtitleFile.CopyTo(target, true);
+            }
+            catch (Exception e)
+            {
+                Logger.WriteError("FilesController.CopySubtitleFileToOutput()", "Не удалось скопировать файл субтитров в " + target, e);
+            }
         }
 
         private void NormalizeFileList()

@@ -28,6 +28,7 @@ namespace Sytemex.Converter.UI.ViewModel
 
         private void RefreshData()
         {
+            IsContentSubtitle = _fileForConvert.IsContentSubtitle;
         }
 
 
@@ -60,7 +61,9 @@ namespace Sytemex.Converter.UI.ViewModel
 
         public string PathToFileWithSubtitle
         {
-            get =>  Resources.FormSubtitleSelectFileText;
+            get => _fileForConvert.SubtitleFile != null
+                ? _fileForConvert.SubtitleFile.FullName
+                : Resources.FormSubtitleSelectFileText;
             set
             {
                 SetFileWithSubtitle(value);
@@ -105,6 +108,7 @@ namespace Sytemex.Converter.UI.ViewModel
                 newFileInfo = new FileInfo(value);
                 if (!newFileInfo.Exists) newFileInfo = null;
             }
+            _fileForConvert.SubtitleFile = newFileInfo;
 
             OnPropertyChanged("PathToFileWithSubtitle");
         }
