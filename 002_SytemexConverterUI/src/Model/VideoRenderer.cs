@@ -238,6 +238,11 @@ namespace Sytemex.Converter.UI.Model
             if (_joinTaskManager != null && _joinTaskManager != _taskManager)
                 _joinTaskManager.ResetState();
 
+            ClearRun();
+        }
+
+        private void ClearRun()
+        {
             _taskManager = null;
             _joinTaskManager = null;
             _fileIndex = -1;
@@ -358,10 +363,7 @@ namespace Sytemex.Converter.UI.Model
             {
                 Logger.WriteInfo("VideoRenderer.OnAllFilesCompleted()", "Конвертация завершена");
 
-                _taskManager = null;
-                _joinTaskManager = null;
-                _fileIndex = -1;
-                RecomendedFrameSize = null;
+                ClearRun();
 
                 FilesController.Instance.ConvertCompleted();
             }
