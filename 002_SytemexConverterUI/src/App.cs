@@ -11,7 +11,7 @@ using System.Windows.Navigation;
 namespace Sytemex.Converter.UI
 {
     /// <summary>
-    /// Interaction logic for app.xaml
+    /// Interaction logic for App.xaml
     /// </summary>
     public sealed partial class App
     {

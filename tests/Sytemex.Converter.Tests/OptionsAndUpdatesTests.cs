@@ -75,7 +75,8 @@ namespace Sytemex.Converter.Tests
                 WaitUntilAnswers("http://127.0.0.1:" + port + "/version.txt");
                 Config.Instance.UpdateUrl = "http://127.0.0.1:" + port + "/";
 
-                var old = new WebManager("en-US", new Version(1, 0), DateTime.MinValue);
+                // The stand-in answers a newer version than this build, as AppVM passes it.
+                var old = new WebManager("en-US", typeof(AppVM).Assembly.GetName().Version, DateTime.MinValue);
                 Assert.Equal(UpdateCheckStatus.YourVersionIsOld, old.CheckUpdates(false));
                 Assert.Equal(served, old.NewExeVersion);
                 var same = new WebManager("en-US", served, DateTime.MinValue);

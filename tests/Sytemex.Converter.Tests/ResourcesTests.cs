@@ -17,6 +17,8 @@ namespace Sytemex.Converter.Tests
 
                 Resources.Culture = new CultureInfo("ru");
                 Assert.Equal("Открыть папку", Resources.ButtonOpenFolder);
+                // The header shows ProducrVersion; Options and the update check use the assembly's.
+                Assert.Equal(typeof(Resources).Assembly.GetName().Version.ToString(), Resources.ProducrVersion);
             }
             finally
             {
