@@ -1,7 +1,8 @@
 /*
- * Copies seven shared branding values into application resources under keys ending in "Real", then
- * builds the view model with a reference to this application and initializes it. Exit and
- * finalization both dispose that same view model.
+ * Builds the view model with a reference to this application, which applies the saved language,
+ * then copies seven shared branding values, read in that language, into application resources
+ * under keys ending in "Real", and initializes the view model. Exit and finalization both dispose
+ * that same view model.
  */
 using System;
 using System.Windows;
@@ -22,6 +23,8 @@ namespace Sytemex.Converter.UI
 
         protected override void OnStartup(StartupEventArgs e)
         {
+            _appVM = new ViewModel.AppVM(this);
+
             //
             // Add simplified properties of resource images to force early loading 
             //   and to obtain non-updateable version for the purposes of faster work of the application.
@@ -38,8 +41,7 @@ namespace Sytemex.Converter.UI
             // event handlers run.
             base.OnStartup(e);
 
-            _appVM = new ViewModel.AppVM(this);
-            // Initialization is a separate step that runs immediately after construction.
+            // Initialization is a separate step that runs after the resources are in place.
             _appVM.InitializeSystem();
         }
 

@@ -11,7 +11,7 @@ namespace Sytemex.Converter.UI
     public partial class StartForm : UserControl
     {
         MainWindow _window;
-        string[] _droppedFilesList;
+        string[] _droppedFilesList = new string[0];
 
         public StartForm(MainWindow window)
             : this()

@@ -70,7 +70,7 @@ namespace Sytemex.Converter.UI.Model
             }
 
             options.SetOutputAudioOptions(false, VideoRenderer.Instance.OutputDirectory, _file.NameVideo,
-                DeviceManager.Instance.SelectedDeviceItem.Name, DeviceManager.Instance.SelectedDeviceItem.FileExtension);
+                DeviceManager.Instance.SelectedDeviceItem.Name, DeviceManager.Instance.SelectedDeviceItem.AudioExtension);
 
             if (!Splitting)
                 ConvertedFileName = converter.OutputOptions.FileName;

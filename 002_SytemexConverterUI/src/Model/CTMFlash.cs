@@ -10,7 +10,7 @@ namespace Sytemex.Converter.UI.Model
         {
             var parameters = base.CreateConversionParameters(file, videoStream);
 
-            if(parameters.AudioSampleRate == 0)
+            if(parameters.AudioSampleRate <= 0)
                 parameters.AudioSampleRate = 22050;
 
             return parameters;

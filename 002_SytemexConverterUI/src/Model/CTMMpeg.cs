@@ -10,7 +10,7 @@ namespace Sytemex.Converter.UI.Model
         {
             var parameters = base.CreateConversionParameters(file, videoStream);
 
-            if(parameters.VideoEncoder != "MPEG1" || parameters.VideoEncoder != "MPEG2")
+            if(parameters.VideoEncoder != "mpeg1video" && parameters.VideoEncoder != "mpeg2video")
                 parameters.VideoEncoder = "mpeg2video";
 
             return parameters;

@@ -10,7 +10,7 @@ namespace Sytemex.Converter.UI.Model
         {
             var parameters = base.CreateConversionParameters(file, videoStream);
 
-            if(parameters.VideoEncoder != "WMV7" || parameters.VideoEncoder != "WMV8")
+            if(parameters.VideoEncoder != "wmv1" && parameters.VideoEncoder != "wmv2")
                 parameters.VideoEncoder = "wmv2";
 
             return parameters;
