@@ -1,8 +1,8 @@
 /*
  * Builds the view model with a reference to this application, which applies the saved language,
  * then copies seven shared branding values, read in that language, into application resources
- * under keys ending in "Real", and initializes the view model. Exit and finalization both dispose
- * that same view model.
+ * under keys ending in "Real", and initializes the view model. Exit disposes that same view model,
+ * and finalization does when exit did not.
  */
 using System;
 using System.Windows;
@@ -60,6 +60,7 @@ namespace Sytemex.Converter.UI
             // Disposal comes after base.OnExit, so Exit event handlers still see a live view
             // model.
             _appVM.Dispose();
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>
@@ -68,7 +69,8 @@ namespace Sytemex.Converter.UI
         /// </summary>
         ~App()
         {
-            _appVM.Dispose();
+            if (_appVM != null)
+                _appVM.Dispose();
         }
     } // End of partial class App : Application
 } // End of namespace Sytemex.Converter.UI

@@ -43,6 +43,8 @@ namespace Sytemex.Converter.UI
                 Logger.WriteInfo("TapeImagesVideoForm.ctor()", "Начало инициализации компонент визуальной формы раскадровки ");
                 InitializeComponent();
                 Logger.WriteInfo("TapeImagesVideoForm.ctor()", "Завершена инициализация визуальных компонент визуальной формы раскадровки ");
+                _viewModel = vm;
+                DataContext = _viewModel;
             }
             catch(Exception ex)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
@@ -64,6 +65,14 @@ namespace Sytemex.Converter.Tests
             Assert.Equal(64, item.AudioBitrate);
         }
 
+        [Fact]
+        public void DevicesOfTheSameNameAreOneKey()
+        {
+            var info = Read<DeviceInfo>("Devices", "iPhone");
+
+            Assert.Single(new HashSet<Device> { new Device(info), new Device(info) });
+        }
+
         [Theory]
         [InlineData(640, 480, 1280, 720, 640, 360)]   // wider source: full width, bars above and below
         [InlineData(640, 480, 480, 640, 360, 480)]    // taller source: full height, bars at the sides
@@ -106,11 +115,19 @@ namespace Sytemex.Converter.Tests
                 string first = Path.Combine(dir, "out") + "\\clip_My_Player_.mp4";
                 Assert.Equal(first, parameters.GetOutputVideoFileName());
 
+                string taken = Path.Combine(dir, "out") + "\\clip_(new_";
                 File.WriteAllText(first, "");
-                Assert.Equal(first + "_(new_1)_My_Player_.mp4", parameters.GetOutputVideoFileName());
+                Assert.Equal(taken + "1)_My_Player_.mp4", parameters.GetOutputVideoFileName());
 
-                File.WriteAllText(first + "_(new_1)_My_Player_.mp4", "");
-                Assert.Equal(first + "_(new_2)_My_Player_.mp4", parameters.GetOutputVideoFileName());
+                File.WriteAllText(taken + "1)_My_Player_.mp4", "");
+                Assert.Equal(taken + "2)_My_Player_.mp4", parameters.GetOutputVideoFileName());
+
+                // A fixed name takes ".mp4" in place of its extension, or as one where it has none.
+                parameters.IsUseMp4Extension = true;
+                parameters.SimpleFileName = "file_00001.mpg";
+                Assert.Equal(Path.Combine(dir, "out") + "\\file_00001.mp4", parameters.GetOutputVideoFileName());
+                parameters.SimpleFileName = "joined";
+                Assert.Equal(Path.Combine(dir, "out") + "\\joined.mp4", parameters.GetOutputVideoFileName());
             }
             finally
             {

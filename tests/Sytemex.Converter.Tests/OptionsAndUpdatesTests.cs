@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -12,8 +13,8 @@ using Xunit;
 
 namespace Sytemex.Converter.Tests
 {
-    // One class, so that its tests run one at a time: each points HOME (and so Config's file) at a
-    // temporary folder and restores it after.
+    // One class, so that its tests run one at a time: each points HOME (and so Config's file and
+    // the join folder) at a temporary folder and restores it after.
     public class OptionsAndUpdatesTests : IDisposable
     {
         private readonly string _savedHome = Environment.GetEnvironmentVariable("HOME");
@@ -56,6 +57,37 @@ namespace Sytemex.Converter.Tests
         public void GetLanguageGivesEnglishForUnknownCode(string isoCode, string expected)
         {
             Assert.Equal(expected, Languages.GetLanguage(isoCode).ISOCode);
+        }
+
+        [Fact]
+        public void LanguagesEqualByTheirOwnNameAndHashAlike()
+        {
+            LanguageTemplate russian = Languages.GetLanguage("ru");
+
+            Assert.Equal("Russian", russian.Name);
+            Assert.Equal("Русский", russian.NativeName);
+            Assert.Single(new HashSet<LanguageTemplate> { russian, new LanguageTemplate("Russian", "Русский", "ru", "ru-RU") });
+        }
+
+        [Fact]
+        public void JoinFolderThatCannotBeMadeLeavesTheCurrentFolderAlone()
+        {
+            // A file where the join folder belongs makes its creation fail.
+            File.WriteAllText(Path.Combine(_home, ".local", "share", "JoinFiles"), "");
+            string work = Directory.CreateDirectory(Path.Combine(_home, "work")).FullName;
+            File.WriteAllText(Path.Combine(work, "keep.txt"), "");
+            string saved = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = work;
+            try
+            {
+                new CTMSplit().ClearDirForJoin();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = saved;
+            }
+
+            Assert.True(File.Exists(Path.Combine(work, "keep.txt")));
         }
 
         [Fact]

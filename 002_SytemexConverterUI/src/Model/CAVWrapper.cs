@@ -73,7 +73,8 @@ namespace Sytemex.Converter.UI.Model
         /// </summary>
         public static void Initialize()
         {
-            OpenConverter(true);
+            if (!OpenConverter(true))
+                return;
             _Converter.SetLicenseKey(SEED, KEY);
             ConverterLoadAVLib();
 
@@ -178,11 +179,14 @@ namespace Sytemex.Converter.UI.Model
                 info.UseShellExecute = false;
                 
                 Logger.WriteInfo(string.Format("StartInfo: {0} : {1}", info.FileName, info.Arguments));
-                Process process = Process.Start(info);
-                while (!process.StandardOutput.EndOfStream)
-                    Logger.WriteInfo("Registration: " + process.StandardOutput.ReadLine());
+                using (Process process = Process.Start(info))
+                {
+                    while (!process.StandardOutput.EndOfStream)
+                        Logger.WriteInfo("Registration: " + process.StandardOutput.ReadLine());
 
-                process.WaitForExit();
+                    process.WaitForExit();
+                    result = process.ExitCode == 0;
+                }
                 Logger.WriteInfo("Registration CAVEDITLIB complete.");
             }
             catch (Exception e)

@@ -220,7 +220,8 @@ namespace Sytemex.Converter.UI.Model
             catch (Exception ex)
             {
                 Logger.WriteError("VideoRender.GetDirForJoin()", "Error: ", ex);
-                return Environment.CurrentDirectory;
+                // A folder of the join's own, since ClearDirForJoin deletes every file in it.
+                return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), @"JoinFiles")).FullName;
             }
         }
 

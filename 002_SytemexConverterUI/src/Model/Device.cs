@@ -455,7 +455,7 @@ namespace Sytemex.Converter.UI.Model
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.DeviceName == null ? 0 : this.DeviceName.GetHashCode();
         }
 
         public override string ToString()

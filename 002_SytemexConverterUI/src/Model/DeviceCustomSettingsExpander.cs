@@ -48,7 +48,7 @@ namespace Sytemex.Converter.UI.Model
 
         public bool SizeChangeEnabled
         {
-            get { return CurrentDeviceItem.Name != Properties.Resources.FormatSettingsOriginalFrame; }
+            get { return CurrentDeviceItem == null || CurrentDeviceItem.Name != Properties.Resources.FormatSettingsOriginalFrame; }
         }
 
         public Rect FormDeviceExpanderClipRectangle

@@ -165,6 +165,10 @@ namespace Sytemex.Converter.UI.Model
             set
             {
                 _currentDevice = value;
+                // The slider shows the new device's stored quality (1, 2, 3 fall in the ranges
+                // ChangeQuality reads), so RefreshExpanderData keeps it and does not overwrite it.
+                if (value != null)
+                    _sliderValue = (value.SelectedQuality - 1) * 50;
                 RefreshExpanderData();
             }
             get

@@ -65,7 +65,7 @@ namespace Sytemex.Converter.UI.Model
             if (ReferenceEquals(this, obj))
                 return true;
 
-            DeviceItemNormal item2 = obj as DeviceItemNormal;
+            DeviceItemBase item2 = obj as DeviceItemBase;
 
             if (item2 == null)
                 return false;
@@ -76,7 +76,7 @@ namespace Sytemex.Converter.UI.Model
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Name == null ? 0 : Name.GetHashCode();
         }
 
         public override string ToString()

@@ -606,7 +606,7 @@ namespace Sytemex.Converter.UI.Model {
     /// </summary>
     /// <returns></returns>
     public override int GetHashCode() {
-      return base.GetHashCode();
+      return this.FileInfo == null ? 0 : this.FileInfo.FullName.GetHashCode();
     }
 
     public override string ToString() {
@@ -697,8 +697,9 @@ namespace Sytemex.Converter.UI.Model {
 
 
       // A new collection is built from the array, replacing any earlier frames rather than adding
-      // to them.
+      // to them, and announced so that a view already bound to TapeImages shows it.
       this._tapeImages = new System.Collections.ObjectModel.ObservableCollection<BitmapImage>(images);
+      base.OnPropertyChanged("TapeImages");
     }
 
     internal void PlayVideo() {

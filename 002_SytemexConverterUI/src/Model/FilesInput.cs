@@ -85,7 +85,16 @@ namespace Sytemex.Converter.UI.Model
 				foreach (string f in fileNames)
 				{
 					if (!Stop)
-						ProcessInputFile(f);
+					{
+						try
+						{
+							ProcessInputFile(f);
+						}
+						catch (Exception ex)
+						{
+							Logger.WriteError("AddFiles()", "Ошибка при добавлении файла '" + f + "': ", ex);
+						}
+					}
 				}
 				FinishedAdding();
 			}

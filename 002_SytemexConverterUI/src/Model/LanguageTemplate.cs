@@ -16,7 +16,7 @@ namespace Sytemex.Converter.UI.Model
 
 		public LanguageTemplate(String name, String nativename, String isocode, String cult)
 		{
-			Name = nativename;
+			Name = name;
 			NativeName = nativename;
 			ISOCode = isocode;
 			Culture = cult;
@@ -24,7 +24,7 @@ namespace Sytemex.Converter.UI.Model
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Name == null ? 0 : Name.GetHashCode();
         }
 
         private bool _isFirst;

@@ -252,10 +252,10 @@ namespace Sytemex.Converter.UI.Model
 			else
 				outputFileName = this.OutputFolder + "\\" + this.SimpleFileName;
 
-			// Replaces everything after the last dot with ".mp4", so "clip_dvd.mpg" becomes
-			// "clip_dvd.mp4".
+			// Replaces the file's extension with ".mp4", so "clip_dvd.mpg" becomes "clip_dvd.mp4";
+			// a name without one gets ".mp4" added.
 			if (this.IsUseMp4Extension)
-				outputFileName = outputFileName.Substring(0, outputFileName.LastIndexOf('.')) + ".mp4";
+				outputFileName = Path.ChangeExtension(outputFileName, ".mp4");
 			return outputFileName;
 		}
 		/// <summary>
@@ -280,12 +280,10 @@ namespace Sytemex.Converter.UI.Model
 			else
 				result = outputFolder + "\\" + name;
 
-			result += fileExtTmp;
-			string str = result;
+			string str = result + fileExtTmp;
 			// Example: when "out\\clip_X_.mp4" is taken, the first candidate is
-			// "out\\clip_X_.mp4_(new_1)_X_.mp4". The numbered tag and fileExtTmp are appended to
-			// the whole existing name.
-			if (File.Exists(result))
+			// "out\\clip_(new_1)_X_.mp4". The numbered tag goes between the name and fileExtTmp.
+			if (File.Exists(str))
 			{
 				int number = 1;
 				while (File.Exists(result + "_(new_" + number + ")" + fileExtTmp))

@@ -172,7 +172,7 @@ namespace Sytemex.Converter.UI.ViewModel
                 string strAppName = "Sytemex.VideoConvertor.Console.log";
                 string strConsoleFile = GetFolderForSaveLog() + strAppName;
 
-                _strConsoleFile = strAppName;
+                _strConsoleFile = strConsoleFile;
                 // Opens in append mode so earlier sessions stay in the file. AutoFlush pushes each
                 // line to disk without explicit Flush calls.
                 _consoleWriter = new StreamWriter(strConsoleFile, true);

@@ -44,6 +44,7 @@ namespace Sytemex.Converter.UI.ViewModel
             catch (Exception ex)
             {
                 Logger.WriteError("ImageTypeVideoFormVM.GetDefaulImage()", "Ошибка при получении кадра по умолчанию", ex);
+                _defaultImage = null;
                 return null;
             }
         }

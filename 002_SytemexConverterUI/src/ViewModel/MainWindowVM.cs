@@ -229,11 +229,12 @@ namespace Sytemex.Converter.UI.ViewModel
 
             _topNormal = _mainWindow.Top;
             _heightNormal = WindowHeight;
-            
-            _mainWindow.Top = -_deltaShadow;
         
             System.Drawing.Rectangle workArea = GetCurrentScreenWorkingArea();
-            WindowHeight = workArea.Height + 2 * _deltaShadow;
+            // The working area is in pixels; Top and the height are device-independent units.
+            double unitsPerPixel = PresentationSource.FromVisual(_mainWindow).CompositionTarget.TransformFromDevice.M22;
+            _mainWindow.Top = workArea.Top * unitsPerPixel - _deltaShadow;
+            WindowHeight = workArea.Height * unitsPerPixel + 2 * _deltaShadow;
 
             MaximizeButtonStyle = _maximizeButtonStyleMaxed;
         }

@@ -120,7 +120,7 @@ namespace Sytemex.Converter.UI.ViewModel
             if (string.IsNullOrEmpty(path))
                 return false;
 
-            SetFileWithSubtitle(path);
+            PathToFileWithSubtitle = path;
             RefreshData();
             return true;
         }
