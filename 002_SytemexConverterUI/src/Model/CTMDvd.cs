@@ -44,12 +44,14 @@ namespace Sytemex.Converter.UI.Model
             var process = CreateDvdAuthorProcess(parameters);
 
             StartWaitUntilProcessFinishes(process);
+            process.Dispose();
 
             parameters = string.Format("-T -o \"{0}\"", folder);
 
             process = CreateDvdAuthorProcess(parameters);
 
             StartWaitUntilProcessFinishes(process);
+            process.Dispose();
 
             FileInfo dvdVideo = _file.FileInfoResultConvert;
 
@@ -78,7 +80,7 @@ namespace Sytemex.Converter.UI.Model
 
             thread.Start();
 
-            while (!hasFinished)
+            while (!Volatile.Read(ref hasFinished))
             {
             }
         }
@@ -106,13 +108,15 @@ namespace Sytemex.Converter.UI.Model
 
             name = name.Replace(' ', '_');
 
+            string baseName = name;
+
             int i = 1;
 
             while (!isFree)
             {
                 if (Directory.Exists(Path.Combine(folder, name)))
                 {
-                    name = string.Format(name + "_{0}", i);
+                    name = baseName + "_" + i;
                     i++;
                 }
                 else

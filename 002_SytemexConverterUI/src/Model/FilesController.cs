@@ -141,7 +141,7 @@ namespace Sytemex.Converter.UI.Model
             _fileForConvertCollection.Add(addProtocent);
 
             TimeSpan ts = DateTime.Now.Subtract(tb);
-            Logger.WriteInfo("FilesController.NormalizeFileList()", "Нормализация выполнена за " + ts.Milliseconds + " mc.");
+            Logger.WriteInfo("FilesController.NormalizeFileList()", "Нормализация выполнена за " + ts.TotalMilliseconds + " mc.");
         }
 
         // Функция получения количества заполненных файлов.
@@ -212,8 +212,8 @@ namespace Sytemex.Converter.UI.Model
         {
             Logger.WriteInfo("FilesController.StartConvert()", "Выполняется запуск конвертации файлов");
 
-            _isConvertedMode = true;
             if (GetCountFiles() == 0) return;
+            _isConvertedMode = true;
 
             VideoRenderer.Instance.ClearTask();
 
