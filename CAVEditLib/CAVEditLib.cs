@@ -147,7 +147,7 @@ namespace CAVEditLib {
             // fails, m_ConnectionPoint stays null, the calling add fails without touching the
             // list, and a later add retries.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out connectionPoint);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(connectionPoint));
+            this.m_ConnectionPoint = connectionPoint;
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 

@@ -72,16 +72,16 @@ namespace Sytemex.Converter.UI
 			if (converter.AVPrope.VideoStreamCount > 0 && converter.AVPrope.FirstVideoStreamInfo.FrameRate.den > 0)
 			{
 				if (converter.AVPrope.FirstVideoStreamInfo.DurationScaled > 0)
-					_frames = (int)Math.Round(converter.AVPrope.FirstVideoStreamInfo.DurationScaled / 1000000.0 *
+					_frames = (int)Math.Round(converter.AVPrope.FirstVideoStreamInfo.DurationScaled / (double)AV_TIME_BASE *
 											  converter.AVPrope.FirstVideoStreamInfo.FrameRate.num /
 											  converter.AVPrope.FirstVideoStreamInfo.FrameRate.den);
 				else if (converter.AVPrope.FileStreamInfo.Duration != AV_NOPTS_VALUE)
-					_frames = (int)Math.Round(converter.AVPrope.FileStreamInfo.Duration / 1000000.0 *
+					_frames = (int)Math.Round(converter.AVPrope.FileStreamInfo.Duration / (double)AV_TIME_BASE *
 											  converter.AVPrope.FirstVideoStreamInfo.FrameRate.num /
 											  converter.AVPrope.FirstVideoStreamInfo.FrameRate.den);
 			}
 			else if (converter.AVPrope.FileStreamInfo.Duration != AV_NOPTS_VALUE)
-				_frames = (int)Math.Round(converter.AVPrope.FileStreamInfo.Duration / 1000000.0 * 10.0);
+				_frames = (int)Math.Round(converter.AVPrope.FileStreamInfo.Duration / (double)AV_TIME_BASE * 10.0);
 		}
 
 		private void ClearFrameView()
@@ -125,13 +125,12 @@ namespace Sytemex.Converter.UI
 		internal void SetOutputOptions(OutputFileParameters outputFileParameters)
 		{
 			var oOptions = _converter.OutputOptions;
-			var ast = _converter.AVPrope;
-			var fi = ast.FileStreamInfo;
+			var fileStreamInfo = _converter.AVPrope.FileStreamInfo;
 
 			// Init runs first so that nothing from a previous file survives.
 			oOptions.Init();			
 
-			FillOutputInfo(oOptions, fi);
+			FillOutputInfo(oOptions, fileStreamInfo);
 
 			SetVideoParameters(oOptions, outputFileParameters);
 

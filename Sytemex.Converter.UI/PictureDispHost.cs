@@ -13,15 +13,14 @@ namespace Sytemex.Converter.UI
 		{
 		}
 
-        public static object GetIPictureDispFromPicture(Image image)
+        public static new object GetIPictureDispFromPicture(Image image)
 		{
 			return AxHost.GetIPictureDispFromPicture(image);
 		}
 
-        public static Image GetPictureFromIPicture(object picture)
+        public static new Image GetPictureFromIPicture(object picture)
 		{
-            Image fromIPicture = AxHost.GetPictureFromIPicture(picture);
-			return fromIPicture;
+			return AxHost.GetPictureFromIPicture(picture);
 		}
     }
 }

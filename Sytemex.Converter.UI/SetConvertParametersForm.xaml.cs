@@ -9,7 +9,6 @@ namespace Sytemex.Converter.UI
 {
     #region
 
-    using System;
     using System.Windows;
     using System.Windows.Controls;
 
@@ -68,15 +67,11 @@ namespace Sytemex.Converter.UI
 
             using (System.Windows.Forms.FolderBrowserDialog folderBrowser = new System.Windows.Forms.FolderBrowserDialog())
             {
-
-                string path = Environment.CurrentDirectory;
-
                 // On cancel the output folder is unchanged and the conversion form is not shown,
                 // but IsNeedJoinFiles has already been written.
                 if (folderBrowser.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    path = folderBrowser.SelectedPath;
-                    VideoRenderer.Instance.OutputDirectory = path;
+                    VideoRenderer.Instance.OutputDirectory = folderBrowser.SelectedPath;
                     AppVM.Instance.SetConvertForm();
                 }
             }

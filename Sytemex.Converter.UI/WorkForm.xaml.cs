@@ -121,10 +121,7 @@ namespace Sytemex.Converter.UI
             }
             else
             {
-                var isRealFiles = false;
-
-
-                FilesController.AddFilesByDialog(isRealFiles);
+                FilesController.AddFilesByDialog(false);
                 // Next is enabled only once the collection holds at least one file.
                 if (FilesController.Instance.FileForConvertCollection.Count > 0) this.btnNextStep.IsEnabled = true;
 

@@ -16,8 +16,7 @@ namespace Sytemex.Converter.UI.Controls
             this._child.Width = adorningElement.RenderSize.Width;
             this._child.IsHitTestVisible = false;
             this._child.Height = adorningElement.RenderSize.Height;
-            ImageBrush adorningElementBrush = CreateItemCopy(adorningElement);
-            this._child.Fill = adorningElementBrush;
+            this._child.Fill = CreateItemCopy(adorningElement);
             this._child.Opacity = 0.8;
         }
         #endregion

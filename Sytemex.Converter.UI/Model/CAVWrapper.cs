@@ -10,8 +10,8 @@ namespace Sytemex.Converter.UI.Model
 {
     #region Delegates
     //=========================================================================
-    public delegate void ProgressInfoHandler(ICProgressInfo _aProgressInfo);
-    public delegate void TerminateInfoHandler(ICTerminateInfo _aTerminateInfo);
+    public delegate void ProgressInfoHandler(ICProgressInfo progressInfo);
+    public delegate void TerminateInfoHandler(ICTerminateInfo terminateInfo);
     #endregion
 
     //=============================================================================================
@@ -219,27 +219,23 @@ namespace Sytemex.Converter.UI.Model
         static void TimerConvert_Tick(object sender, EventArgs e)
         {
             if (_Converter == null || _threadCount <= 0) return;
-            int i = 0;
-            for (i = 0; i < _Converter.TasksCount; i++)
+            for (int i = 0; i < _Converter.TasksCount; i++)
             {
-                ICProgressInfo _cProgress = null;
-                _cProgress = _Converter.get_ProgressInfo(i);
+                ICProgressInfo progressInfo = _Converter.get_ProgressInfo(i);
 
-                if (OnProgressInfo != null) OnProgressInfo(_cProgress);
+                if (OnProgressInfo != null) OnProgressInfo(progressInfo);
 
-                ICTerminateInfo _cTerminate = null;
-                _cTerminate = _Converter.get_TerminateInfo(i);
-                if (_cTerminate != null)
+                ICTerminateInfo terminateInfo = _Converter.get_TerminateInfo(i);
+                if (terminateInfo != null)
                 {
-                    if (OnTerminateInfo != null) OnTerminateInfo(_cTerminate);
+                    if (OnTerminateInfo != null) OnTerminateInfo(terminateInfo);
                 }
             }
         }
         private static int GetCountThreads()
         {
             // свойство ProcessorCount возвращает количество логических процессоров в системе.
-            int countThreads = Environment.ProcessorCount + 1;
-            return countThreads;
+            return Environment.ProcessorCount + 1;
         }
 
         static void ConverterLoadAVLib()
@@ -248,14 +244,12 @@ namespace Sytemex.Converter.UI.Model
             _isLoadedAVLib = _Converter.AVLibLoaded();
             if (!_isLoadedAVLib)
             {
-                string _aLibPath = null;
-                _aLibPath = System.AppDomain.CurrentDomain.BaseDirectory;
-                _aLibPath += LIBAV_PATH;
-                _isLoadedAVLib = _Converter.LoadAVLib(_aLibPath);
+                string libPath = System.AppDomain.CurrentDomain.BaseDirectory + LIBAV_PATH;
+                _isLoadedAVLib = _Converter.LoadAVLib(libPath);
                 if (!_isLoadedAVLib)
                 {
                     Logger.WriteError("ViderRender.AddFileToConvert()",
-                            "Не загружена библиотека AVLib по пути: " + _aLibPath);
+                            "Не загружена библиотека AVLib по пути: " + libPath);
                 }
             }
         }

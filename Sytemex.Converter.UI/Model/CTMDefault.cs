@@ -52,7 +52,7 @@ namespace Sytemex.Converter.UI.Model
                 parameters.IsCustom = true;
 
                 parameters.VideoBitrate = 0;
-                parameters.AudioBitrate = -1;
+                parameters.AudioBitrate = OutputFileParameters.AUDIO_BITRATE_ORIGINAL;
 
                 parameters.IsUseMp4Extension = false;
             }

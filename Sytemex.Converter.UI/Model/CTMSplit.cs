@@ -178,8 +178,8 @@ namespace Sytemex.Converter.UI.Model
             {
                 int audioSampleRate = audioInfo.SampleRate;
 
-                if (audioSampleRate != (int) Helpers.GetCorrectSampleRate(audioSampleRate))
-                    audioSampleRate = (int)Helpers.GetCorrectSampleRate(audioSampleRate);
+                if (audioSampleRate != Helpers.GetCorrectSampleRate(audioSampleRate))
+                    audioSampleRate = Helpers.GetCorrectSampleRate(audioSampleRate);
 
                 options.AudioSampleRate = audioSampleRate;
             }

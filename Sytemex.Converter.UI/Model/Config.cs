@@ -56,13 +56,12 @@ namespace Sytemex.Converter.UI.Model
         {
             try
             {
-                string dir = Config.ConfigFileFullName;
-                Logger.WriteInfo("Файл настроек: " + dir);
-                using (FileStream fs = File.OpenRead(dir))
+                string fileName = Config.ConfigFileFullName;
+                Logger.WriteInfo("Файл настроек: " + fileName);
+                using (FileStream fs = File.OpenRead(fileName))
                 {
                     var entrySerializer = new XmlSerializer(typeof(Config));
-                    var entry = (Config)entrySerializer.Deserialize(fs);
-                    return entry;
+                    return (Config)entrySerializer.Deserialize(fs);
                 }
             }
             catch (Exception e)
@@ -124,10 +123,10 @@ namespace Sytemex.Converter.UI.Model
         public void Save()
         {
             if (!NeedSave) return;
-            string dir = Config.ConfigFileFullName;
+            string fileName = Config.ConfigFileFullName;
             try
             {
-                using (FileStream fs = new FileStream(dir, System.IO.FileMode.Create))
+                using (FileStream fs = new FileStream(fileName, System.IO.FileMode.Create))
                 {
                     var entrySerializer = new XmlSerializer(typeof(Config));
                     entrySerializer.Serialize(fs, this);

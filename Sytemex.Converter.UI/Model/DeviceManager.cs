@@ -112,7 +112,7 @@ namespace Sytemex.Converter.UI.Model
                     if (String.IsNullOrEmpty(d.PathButtonImage))
                         lst.Add(isFormats ? new Device(d, true) : new Device(d));
                     else
-                        lst.Add((Device)(isFormats ? new DeviceExt(d, true) : new DeviceExt(d)));
+                        lst.Add(isFormats ? new DeviceExt(d, true) : new DeviceExt(d));
                 }
             }
 

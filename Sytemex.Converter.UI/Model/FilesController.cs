@@ -390,14 +390,6 @@ namespace Sytemex.Converter.UI.Model
 
         internal void OpenResultFolder()
         {
-            FileForConvert file = null;
-            foreach (FileForConvert converted in _fileForConvertCollection)
-                if (!converted.IsEmpty && converted.FileInfo != null)
-                {
-                    file = converted;
-                    break;
-                }
-
             ShowSelectedInExplorer.FilesOrFolders(_fileForConvertCollection
                 .Where(x => x.IsNotEmpty && x.FileInfoResultConvert != null)
                 .Select(x => x.FileInfoResultConvert.FullName));

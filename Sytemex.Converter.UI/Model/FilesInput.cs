@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Sytemex.Converter.UI.ViewModel;
-using System.Threading;
 using Sytemex.Converter.UI.Utils;
 
 using Microsoft.Win32;
@@ -11,36 +10,10 @@ namespace Sytemex.Converter.UI.Model
 {
 	public static class FilesInput
 	{
-		private static EventHandler<AddingFilesEventArgs> _addingFilesHandler;
-
 		/// <summary>
 		/// Возникает, когда обработан очередной файл при добавлении файлов в список конвертации
 		/// </summary>
-		public static event EventHandler<AddingFilesEventArgs> OnProcessedFile
-		{
-			add
-			{
-				EventHandler<AddingFilesEventArgs> tempHandler = _addingFilesHandler;
-				EventHandler<AddingFilesEventArgs> tempHandler2;
-				do
-				{
-					tempHandler2 = tempHandler;
-					EventHandler<AddingFilesEventArgs> newHandler = (EventHandler<AddingFilesEventArgs>)Delegate.Combine(tempHandler2, value);
-					tempHandler = Interlocked.CompareExchange(ref _addingFilesHandler, newHandler, tempHandler2);
-				} while (tempHandler != tempHandler2);
-			}
-			remove
-			{
-				EventHandler<AddingFilesEventArgs> tempHandler = _addingFilesHandler;
-				EventHandler<AddingFilesEventArgs> tempHandler2;
-				do
-				{
-					tempHandler2 = tempHandler;
-					EventHandler<AddingFilesEventArgs> newHandler = (EventHandler<AddingFilesEventArgs>)Delegate.Remove(tempHandler2, value);
-					tempHandler = Interlocked.CompareExchange(ref _addingFilesHandler, newHandler, tempHandler2);
-				} while (tempHandler != tempHandler2);
-			}
-		}
+		public static event EventHandler<AddingFilesEventArgs> OnProcessedFile;
 
 		/// <summary>
 		/// Получить или установить параметр, определяющий
@@ -124,8 +97,8 @@ namespace Sytemex.Converter.UI.Model
 		private static void StartAdding(int filesCount)
 		{
 			_inputResult.Clear();
-			if (_addingFilesHandler != null)
-				_addingFilesHandler(null, new StartedAddingFilesEventArgs(filesCount));
+			if (OnProcessedFile != null)
+				OnProcessedFile(null, new StartedAddingFilesEventArgs(filesCount));
 		}
 
 		/// <summary>
@@ -133,8 +106,8 @@ namespace Sytemex.Converter.UI.Model
 		/// </summary>
 		private static void FinishedAdding()
 		{
-			if (_addingFilesHandler != null)
-				_addingFilesHandler(null, new FinishedAddingFilesEventArgs(_inputResult.ToArray(), Stop));
+			if (OnProcessedFile != null)
+				OnProcessedFile(null, new FinishedAddingFilesEventArgs(_inputResult.ToArray(), Stop));
 			Stop = false;
 			_inputResult.Clear();
 		}
@@ -148,8 +121,8 @@ namespace Sytemex.Converter.UI.Model
 				return;
 			FileForConvert newFile = new FileForConvert(new FileInfo(fileName));
 			VideoRenderer.Instance.ReadFileDataInputOption(newFile);
-			if (_addingFilesHandler != null)
-				_addingFilesHandler(null, new AddingCurrentFileEventArgs(newFile));
+			if (OnProcessedFile != null)
+				OnProcessedFile(null, new AddingCurrentFileEventArgs(newFile));
 			_inputResult.Add(newFile);
 		}
 		private static List<FileForConvert> _inputResult = new List<FileForConvert>();

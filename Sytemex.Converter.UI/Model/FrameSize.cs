@@ -39,10 +39,7 @@ namespace Sytemex.Converter.UI.Model
 				if (_aspect != null)
 					return _aspect.AspectRatio;
 				else
-				{
-					double ratio = (int)(((double)Width / Height) * 10000) / 10000d;
-					return ratio;
-				}
+					return (int)(((double)Width / Height) * 10000) / 10000d;
 			}
 		}
 

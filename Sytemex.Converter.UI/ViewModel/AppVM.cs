@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Threading;
 using Sytemex.Converter.UI.Utils;
-using MC = Sytemex.Converter.UI.Model.Config;
 using System.Windows.Media;
 using System.IO;
 using System.Drawing.Drawing2D;
@@ -42,15 +41,15 @@ namespace Sytemex.Converter.UI.ViewModel
             // fallback.
             _appVM = this;
 
-            _web = new Model.WebManager(CultureInfo.CurrentUICulture.ToString(), AppVersion, Model.Config.Instance.LastCheckDateAndTime);
+            _web = new Model.WebManager(CultureInfo.CurrentUICulture.ToString(), AppVersion, Config.Instance.LastCheckDateAndTime);
 
             // An empty stored language is replaced by the system UI language's two-letter code,
             // for example "de" from "de-DE", and written back to the config before it is applied.
-            if (string.IsNullOrEmpty(MC.Instance.ActiveLanguage))
+            if (string.IsNullOrEmpty(Config.Instance.ActiveLanguage))
             {
-                MC.Instance.ActiveLanguage = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+                Config.Instance.ActiveLanguage = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
             }
-            SetLanguage(MC.Instance.ActiveLanguage);
+            SetLanguage(Config.Instance.ActiveLanguage);
 
             // Captured on the constructing thread, which must be the UI thread because DoEvents
             // pumps this dispatcher.
@@ -99,17 +98,17 @@ namespace Sytemex.Converter.UI.ViewModel
                 Logger.WriteInfo("TestEnvironment()", "ScreenCount = " + aScreens.Length);
 
 
-                System.Windows.Forms.Screen PrimaryScreen =
+                System.Windows.Forms.Screen primaryScreen =
                     System.Windows.Forms.Screen.PrimaryScreen;
 
-                Logger.WriteInfo("TestEnvironment()", "PrimaryScreen.WorkingArea = " + PrimaryScreen.WorkingArea);
-                Logger.WriteInfo("TestEnvironment()", "PrimaryScreen.Bounds = " + PrimaryScreen.Bounds);
-                Logger.WriteInfo("TestEnvironment()", "PrimaryScreen.BitsPerPixel = " + PrimaryScreen.BitsPerPixel);
+                Logger.WriteInfo("TestEnvironment()", "PrimaryScreen.WorkingArea = " + primaryScreen.WorkingArea);
+                Logger.WriteInfo("TestEnvironment()", "PrimaryScreen.Bounds = " + primaryScreen.Bounds);
+                Logger.WriteInfo("TestEnvironment()", "PrimaryScreen.BitsPerPixel = " + primaryScreen.BitsPerPixel);
 
                 int pos = 1;
                 foreach (System.Windows.Forms.Screen scr in aScreens)
                 {
-                    if (scr != PrimaryScreen)
+                    if (scr != primaryScreen)
                     {
                         Logger.WriteInfo("TestEnvironment()", "Screen(" + pos + ").WorkingArea = " + scr.WorkingArea);
                         Logger.WriteInfo("TestEnvironment()", "Screen(" + pos + ").Bounds = " + scr.Bounds);
@@ -219,8 +218,6 @@ namespace Sytemex.Converter.UI.ViewModel
             else
                 filePath = strAppFolder;
 
-            string tempPath = System.IO.Path.GetTempPath();
-
             DirectoryInfo tempInfo = new DirectoryInfo(filePath);
             DirectoryInfo logFolder = new DirectoryInfo(tempInfo.FullName + "\\Sytemex.Log");
 
@@ -244,8 +241,6 @@ namespace Sytemex.Converter.UI.ViewModel
                 filePath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             else
                 filePath = strAppFolder;
-
-            string tempPath = System.IO.Path.GetTempPath();
 
             DirectoryInfo appDataInfo = new DirectoryInfo(filePath);
             DirectoryInfo appFolder = new DirectoryInfo(appDataInfo.FullName + "\\Sytemex.VideoConverter");

@@ -122,8 +122,7 @@ namespace Sytemex.Converter.UI.ViewModel
             // "StopConvertCommand". Any other body makes this cast return null, and the next line
             // then throws.
             var memberExpression = propertyExpression.Body as System.Linq.Expressions.MemberExpression;
-            string propertyName = memberExpression.Member.Name;
-            return propertyName;
+            return memberExpression.Member.Name;
         }
     }
 }
