@@ -173,8 +173,8 @@ namespace Sytemex.Converter.UI
             Popup popupForm = new Popup();
 
 
-            SubtitleForm tapeVideoFilesForm = new SubtitleForm(fileForConvert, this);
-            popupForm.Child = tapeVideoFilesForm;
+            SubtitleForm subtitleForm = new SubtitleForm(fileForConvert, this);
+            popupForm.Child = subtitleForm;
             
             popupForm.StaysOpen = false;
             popupForm.AllowsTransparency = true;
@@ -250,18 +250,18 @@ namespace Sytemex.Converter.UI
 
                     // Координаты видимой картинки
                     Border wrapBorder = videoFrameImage.Parent as Border;
-                    Point locationPoint1 = videoFrameImage.PointToScreen(new Point(0, 0));
+                    Point imageLocation = videoFrameImage.PointToScreen(new Point(0, 0));
 
-                    Point locationPoint2 = new Point(0, 0);
+                    Point borderLocation = new Point(0, 0);
                     bool isWrapBorder = false;
                     if (wrapBorder != null)
                     {
                         isWrapBorder = true;
-                        locationPoint2 = wrapBorder.PointToScreen(new Point(0, 0));
+                        borderLocation = wrapBorder.PointToScreen(new Point(0, 0));
                     }
 
-                    Logger.WriteInfo("ShowImageVideoFilePopup()", "Размещение картинки на экране: " + locationPoint1);
-                    if (isWrapBorder) Logger.WriteInfo("ShowImageVideoFilePopup()", "Размещение border-а картинки на экране: " + locationPoint2);
+                    Logger.WriteInfo("ShowImageVideoFilePopup()", "Размещение картинки на экране: " + imageLocation);
+                    if (isWrapBorder) Logger.WriteInfo("ShowImageVideoFilePopup()", "Размещение border-а картинки на экране: " + borderLocation);
 
                     Logger.WriteInfo("ShowImageVideoFilePopup()", "Растояние формы от левого края: " + AppVM.Instance.GetLeft());
 
@@ -299,7 +299,7 @@ namespace Sytemex.Converter.UI
 
                     // Leaving the popup's border closes it. The handler is added after each open
                     // and removed by TapePopupForm_Closed and ClosePopup.
-                    this.SomeBorder.MouseLeave += this.TapeImagesVideoForm_MouseLeave;
+                    this.TapePopupBorder.MouseLeave += this.TapeImagesVideoForm_MouseLeave;
                 }
             }
             catch (Exception err)
@@ -324,7 +324,7 @@ namespace Sytemex.Converter.UI
         private void TapePopupForm_Closed(object sender, EventArgs e)
         {
             // Removes the subscription made in ShowImageVideoFilePopup each time the popup closes.
-            this.SomeBorder.MouseLeave -= this.TapeImagesVideoForm_MouseLeave;
+            this.TapePopupBorder.MouseLeave -= this.TapeImagesVideoForm_MouseLeave;
         }
 
         private void TapePopupForm_Opened(object sender, EventArgs e)
@@ -339,7 +339,7 @@ namespace Sytemex.Converter.UI
                 Logger.WriteInfo("ShowImageVideoFilePopup.Opened()");
 
                 Logger.WriteInfo("ShowImageVideoFilePopup.Opened() " + popup.HorizontalOffset + "x" + popup.VerticalOffset);
-                Point location = this.SomeBorder.PointToScreen(new Point(0, 0));
+                Point location = this.TapePopupBorder.PointToScreen(new Point(0, 0));
                 Logger.WriteInfo("ShowImageVideoFilePopup.Opened() " + location);
 
                 // A popup that finishes opening while the main form is hidden is closed straight
@@ -365,7 +365,7 @@ namespace Sytemex.Converter.UI
         {
             if (popup == null) return;
 
-            this.SomeBorder.MouseLeave -= this.TapeImagesVideoForm_MouseLeave;
+            this.TapePopupBorder.MouseLeave -= this.TapeImagesVideoForm_MouseLeave;
             // Only a visible popup is closed, but the MouseLeave handler is removed either way.
             if (popup != null && popup.Visibility == Visibility.Visible) popup.IsOpen = false;
         }
@@ -507,7 +507,7 @@ namespace Sytemex.Converter.UI
         {
             // The wheel over an item's border, like PreviewMouseWheel on the grid, is passed to
             // the scroll viewer's MouseWheel method.
-            this.scrollVeiwerDevices.MouseWheel(e.Delta);
+            this.scrollViewerFiles.MouseWheel(e.Delta);
         }
 
         private void TextBox_PreviewKeyUp(object sender, KeyEventArgs e)

@@ -140,8 +140,8 @@ namespace Sytemex.Converter.UI
 
             // The last child is the page on display, and focus is set only if it is the file list.
             // For example, with the parameters page shown the cast gives null and nothing happens.
-            int indexLastElement = this.FilePanel.Children.Count;
-            FileListForm fileListForm = this.FilePanel.Children[indexLastElement -1] as FileListForm;
+            int count = this.FilePanel.Children.Count;
+            FileListForm fileListForm = this.FilePanel.Children[count - 1] as FileListForm;
             if (fileListForm != null)
                fileListForm.Focus();
         }

@@ -19,7 +19,7 @@ namespace Sytemex.Converter.UI.Model
 
         private readonly string _cueExtension = "cue";
 
-        private bool _doItOneOneTime = true;
+        private bool _shouldReadTracks = true;
 
         public CTMFlac()
         {
@@ -75,7 +75,7 @@ namespace Sytemex.Converter.UI.Model
             if (!Splitting)
                 ConvertedFileName = converter.OutputOptions.FileName;
 
-            if (Splitting && _doItOneOneTime)
+            if (Splitting && _shouldReadTracks)
                 TracksInfoFromCue(converter);
 
             if (Splitting)
@@ -214,7 +214,7 @@ namespace Sytemex.Converter.UI.Model
                 }
             }
 
-            _doItOneOneTime = false;
+            _shouldReadTracks = false;
         }
 
         private static long TrackWithIndexStartTime(CueSheet sheet, int i, int index)

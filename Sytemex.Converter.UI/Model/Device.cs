@@ -173,15 +173,15 @@ namespace Sytemex.Converter.UI.Model
         /// </summary>
         private void CreateUserFormatDeviceItem()
         {
-            DeviceItemInfo originalFrameInfo = new DeviceItemInfo();
-            originalFrameInfo.DeviceItemName = Resources.FormatSettingsCustomFrame;
-            originalFrameInfo.AddSetting(new DeviceSetting("Custom", "Custom"));
-            _lstItems.Insert(0, new DeviceItemFormat(originalFrameInfo, this));
-
             DeviceItemInfo customFrameInfo = new DeviceItemInfo();
-            customFrameInfo.DeviceItemName = Resources.FormatSettingsOriginalFrame;
+            customFrameInfo.DeviceItemName = Resources.FormatSettingsCustomFrame;
             customFrameInfo.AddSetting(new DeviceSetting("Custom", "Custom"));
             _lstItems.Insert(0, new DeviceItemFormat(customFrameInfo, this));
+
+            DeviceItemInfo originalFrameInfo = new DeviceItemInfo();
+            originalFrameInfo.DeviceItemName = Resources.FormatSettingsOriginalFrame;
+            originalFrameInfo.AddSetting(new DeviceSetting("Custom", "Custom"));
+            _lstItems.Insert(0, new DeviceItemFormat(originalFrameInfo, this));
         }
         /// <summary>
         /// Names the item by the frame size's ToString text and gives it the device's base video,

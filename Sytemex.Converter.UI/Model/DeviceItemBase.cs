@@ -65,13 +65,13 @@ namespace Sytemex.Converter.UI.Model
             if (ReferenceEquals(this, obj))
                 return true;
 
-            DeviceItemBase item2 = obj as DeviceItemBase;
+            DeviceItemBase other = obj as DeviceItemBase;
 
-            if (item2 == null)
+            if (other == null)
                 return false;
 
 
-            return Name == item2.Name;
+            return Name == other.Name;
         }
 
         public override int GetHashCode()

@@ -715,18 +715,18 @@ namespace Sytemex.Converter.UI.Model {
 
       try {
         // если есть результирующий файл, то открываем папку в которой он лежит, иначе папку с оригиналом
-        DirectoryInfo ff = (this.FileInfoResultConvert == null ? this.FileInfo.Directory : this.FileInfoResultConvert.Directory);
+        DirectoryInfo folder = (this.FileInfoResultConvert == null ? this.FileInfo.Directory : this.FileInfoResultConvert.Directory);
         // Nothing is launched when the folder is missing.
-        if (ff.Exists) {
+        if (folder.Exists) {
           // Disposing the Process object only releases its handle; the explorer window keeps
           // running.
-          using (System.Diagnostics.Process _process = new System.Diagnostics.Process()) {
-            _process.StartInfo.FileName = "explorer";
-            _process.StartInfo.WorkingDirectory = ff.FullName;
+          using (System.Diagnostics.Process process = new System.Diagnostics.Process()) {
+            process.StartInfo.FileName = "explorer";
+            process.StartInfo.WorkingDirectory = folder.FullName;
             // The path is quoted so that a folder with spaces reaches explorer as a single
             // argument.
-            _process.StartInfo.Arguments = "\"" + ff.FullName + "\"";
-            _process.Start();
+            process.StartInfo.Arguments = "\"" + folder.FullName + "\"";
+            process.Start();
           }
 
         }
@@ -792,10 +792,10 @@ namespace Sytemex.Converter.UI.Model {
       // A null or missing file is ignored silently. UseShellExecute passes the path to the shell,
       // so the file opens in whatever program Windows associates with its extension.
       if ( file != null && file.Exists) {
-        using (System.Diagnostics.Process _process = new System.Diagnostics.Process()) {
-          _process.StartInfo.FileName = file.FullName;
-          _process.StartInfo.UseShellExecute = true;
-          _process.Start();
+        using (System.Diagnostics.Process process = new System.Diagnostics.Process()) {
+          process.StartInfo.FileName = file.FullName;
+          process.StartInfo.UseShellExecute = true;
+          process.Start();
         }
 
       }

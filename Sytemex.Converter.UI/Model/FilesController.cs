@@ -11,14 +11,14 @@ namespace Sytemex.Converter.UI.Model
     {
         // Singleton
 
-        private static FilesController _object;
+        private static FilesController _instance;
         public static FilesController Instance
         {
             get
             {
-                if (_object == null)
-                    _object = new FilesController();
-                return _object;
+                if (_instance == null)
+                    _instance = new FilesController();
+                return _instance;
             }
         }
 
@@ -136,9 +136,9 @@ namespace Sytemex.Converter.UI.Model
                     _fileForConvertCollection.Add(new FileForConvert());
             }
 
-            FileForConvert addProtocent = new FileForConvert();
-            if (!_isConvertedMode) addProtocent.IsContentClearButton = true;
-            _fileForConvertCollection.Add(addProtocent);
+            FileForConvert clearButtonItem = new FileForConvert();
+            if (!_isConvertedMode) clearButtonItem.IsContentClearButton = true;
+            _fileForConvertCollection.Add(clearButtonItem);
 
             TimeSpan ts = DateTime.Now.Subtract(tb);
             Logger.WriteInfo("FilesController.NormalizeFileList()", "Нормализация выполнена за " + ts.TotalMilliseconds + " mc.");

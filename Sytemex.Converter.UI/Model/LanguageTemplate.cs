@@ -6,12 +6,12 @@ namespace Sytemex.Converter.UI.Model
     {
         public override bool Equals(object obj)
         {
-            LanguageTemplate item2 = obj as LanguageTemplate;
+            LanguageTemplate other = obj as LanguageTemplate;
 
-            if (item2 == null)
+            if (other == null)
                 return false;
 
-            return Name == item2.Name;
+            return Name == other.Name;
         }
 
 		public LanguageTemplate(String name, String nativename, String isocode, String cult)
