@@ -98,7 +98,7 @@ namespace Sytemex.Converter.UI
                     if(Config.IsAudio)
                         _mainWindowProductVersion = "1.0";
                     else
-                        _mainWindowProductVersion = Resources.ProducrVersion;
+                        _mainWindowProductVersion = Resources.ProductVersion;
                 }
                 return _mainWindowProductVersion;
             }

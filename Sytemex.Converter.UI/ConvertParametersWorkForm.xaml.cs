@@ -34,11 +34,11 @@ namespace Sytemex.Converter.UI
 
         #region Constructors and Destructors
 
-        public ConvertParametersWorkForm(SetConvertParametersFormVM parrentFormViewModel)
+        public ConvertParametersWorkForm(SetConvertParametersFormVM parentFormViewModel)
         {
             this.InitializeComponent();
 
-            this._convertParametersVM = new ConvertParametersWorkFormVM(parrentFormViewModel);
+            this._convertParametersVM = new ConvertParametersWorkFormVM(parentFormViewModel);
             this.DataContext = this._convertParametersVM;
         }
 

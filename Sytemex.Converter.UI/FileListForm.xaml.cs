@@ -128,7 +128,7 @@ namespace Sytemex.Converter.UI
             base.OnRenderSizeChanged(sizeInfo);
 
             // The shared height is cut to whole pixels; for example, 412.7 becomes 412.
-            FilesController.HightFileListWorkArea = (int)sizeInfo.NewSize.Height;
+            FilesController.HeightFileListWorkArea = (int)sizeInfo.NewSize.Height;
         }
 
         private void btnSubtitle_Click(object sender, RoutedEventArgs e)
@@ -443,9 +443,9 @@ namespace Sytemex.Converter.UI
         {
             // A single path is taken for the preview adorner; the full set of paths is read again
             // on drop.
-            var signleFilePath = Helpers.GetSignleFilenameByDragEvent(e);
+            var singleFilePath = Helpers.GetSingleFilenameByDragEvent(e);
 
-            this._adorner = new FilePreviewAdorner(this.lstFiles, signleFilePath);
+            this._adorner = new FilePreviewAdorner(this.lstFiles, singleFilePath);
 
             // Puts the list into forced dragging with the adorner as the dragged element.
             // ListFiles_DragLeave and ListFiles_Drop reset this.

@@ -73,9 +73,9 @@ namespace Sytemex.Converter.UI
             {
                 SizeRectangle.CaptureMouse();
                 double nowY = e.GetPosition(this).Y;
-                double heightKandidate = nowY + _deltaY;
-                if (heightKandidate >= _mainWindowVM.MinHeight)
-                    _mainWindowVM.WindowHeight = heightKandidate;
+                double heightCandidate = nowY + _deltaY;
+                if (heightCandidate >= _mainWindowVM.MinHeight)
+                    _mainWindowVM.WindowHeight = heightCandidate;
                 else
                     _mainWindowVM.WindowHeight = _mainWindowVM.MinHeight;
             }
@@ -161,7 +161,7 @@ namespace Sytemex.Converter.UI
         
         private void LinkToSite_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _mainWindowVM.LincToSiteEcecuted(e.Parameter as Uri);
+            _mainWindowVM.LinkToSiteExecuted(e.Parameter as Uri);
             e.Handled = true;
         }
 
@@ -191,7 +191,7 @@ namespace Sytemex.Converter.UI
 
         private void Maximize_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _mainWindowVM.BtnMaximazeExecute();          
+            _mainWindowVM.BtnMaximizeExecute();          
         }
 
         private void Close_Executed(object sender, ExecutedRoutedEventArgs e)

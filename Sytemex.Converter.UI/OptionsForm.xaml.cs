@@ -31,7 +31,7 @@ namespace Sytemex.Converter.UI
 
         private void LinkToSite_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            _viewModel.LincToSiteEcecuted(new Uri(e.Parameter as string));
+            _viewModel.LinkToSiteExecuted(new Uri(e.Parameter as string));
             e.Handled = true;
         }
 

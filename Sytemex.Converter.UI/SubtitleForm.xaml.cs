@@ -9,16 +9,16 @@ namespace Sytemex.Converter.UI
     public partial class SubtitleForm : UserControl
     {
         private SubtitleVM _subtitleVM;
-        private FileListForm _parrentWindow;
+        private FileListForm _parentWindow;
         private SubtitleForm()
         {
             InitializeComponent();
         }
 
-        public SubtitleForm(FileForConvert fileForConvert,FileListForm parrentWindow)
+        public SubtitleForm(FileForConvert fileForConvert,FileListForm parentWindow)
             : this()
         {
-            _parrentWindow = parrentWindow;
+            _parentWindow = parentWindow;
             _subtitleVM = new SubtitleVM(fileForConvert);
             DataContext = _subtitleVM;
         }
@@ -26,7 +26,7 @@ namespace Sytemex.Converter.UI
         private void btnSelectFile_Click(object sender, RoutedEventArgs e)
         {
             _subtitleVM.SetSubtitleByDialog();
-            _parrentWindow.ShowSubtitlePopup();
+            _parentWindow.ShowSubtitlePopup();
         }
 
         private void btnResetSubtitle_Click(object sender, RoutedEventArgs e)

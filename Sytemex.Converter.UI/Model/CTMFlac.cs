@@ -94,13 +94,13 @@ namespace Sytemex.Converter.UI.Model
 
             if (ConversionComplete())
             {
-                DeleteFullConvertedFileIfWasSpliting();
+                DeleteFullConvertedFileIfWasSplitting();
 
                 base.OnCompleted();
             }
         }
 
-        private void DeleteFullConvertedFileIfWasSpliting()
+        private void DeleteFullConvertedFileIfWasSplitting()
         {
             if (!NoCue)
                 File.Delete(ConvertedFileName);
@@ -110,9 +110,9 @@ namespace Sytemex.Converter.UI.Model
         {
             bool isLastPart = _trackNumber == _trackStartTimes.Count;
 
-            bool isConvestedPartGreatThanZero = _trackNumber != 0 && _trackStartTimes.Count != 0;
+            bool isConvertedPartGreaterThanZero = _trackNumber != 0 && _trackStartTimes.Count != 0;
 
-            return (isLastPart && isConvestedPartGreatThanZero) || NoCue;
+            return (isLastPart && isConvertedPartGreaterThanZero) || NoCue;
         }
 
         private double SplittingPercentConverted()
@@ -206,11 +206,11 @@ namespace Sytemex.Converter.UI.Model
                 {
                     _trackNames.Add(sheet[i].Title);
 
-                    _trackStartTimes.Add(ToMicroSecons(TrackWithIndexStartTime(sheet, i, 1)));
+                    _trackStartTimes.Add(ToMicroseconds(TrackWithIndexStartTime(sheet, i, 1)));
                 }
                 catch (IndexOutOfRangeException)
                 {
-                    _trackStartTimes.Add(ToMicroSecons(TrackWithIndexStartTime(sheet, i, 0)));
+                    _trackStartTimes.Add(ToMicroseconds(TrackWithIndexStartTime(sheet, i, 0)));
                 }
             }
 
@@ -226,9 +226,9 @@ namespace Sytemex.Converter.UI.Model
             return minutes * 60 + seconds;
         }
 
-        private static long ToMicroSecons(long seconsd)
+        private static long ToMicroseconds(long seconds)
         {
-            return 1000000L * seconsd;
+            return 1000000L * seconds;
         }
     }
 }

@@ -72,10 +72,10 @@ namespace Sytemex.Converter.UI.Model
         {
             var parameters = CreateConversionParameters(_file, converter.AVPrope.FirstVideoStreamInfo);
 
-            if (VideoRenderer.RecomendedFrameSize == null)
-                VideoRenderer.RecomendedFrameSize = parameters.FrameSizeRecommended;
+            if (VideoRenderer.RecommendedFrameSize == null)
+                VideoRenderer.RecommendedFrameSize = parameters.FrameSizeRecommended;
             else
-                parameters.FrameSizeRecommended = VideoRenderer.RecomendedFrameSize;
+                parameters.FrameSizeRecommended = VideoRenderer.RecommendedFrameSize;
 
             parameters.FrameSize = ScalingModule.Scale(parameters.FrameSizeRecommended.Width,
                                                        parameters.FrameSizeRecommended.Height,

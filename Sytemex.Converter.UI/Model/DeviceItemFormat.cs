@@ -240,13 +240,13 @@ namespace Sytemex.Converter.UI.Model
             }
             else
             {
-                _customFrameSizeWidth = GetIntedSetting("SizeWidth");
+                _customFrameSizeWidth = GetIntSetting("SizeWidth");
                 if (_customFrameSizeWidth == -1)
                     _customFrameSizeWidth = _lastWidth == 0 ? GetOriginalWidth() : _lastWidth;
             }
         }
 
-        private int GetIntedSetting(string settingName)
+        private int GetIntSetting(string settingName)
         {
             string itemValue = GetSettingItem(settingName);
             if (String.IsNullOrEmpty(itemValue)) return -1;
@@ -268,7 +268,7 @@ namespace Sytemex.Converter.UI.Model
             }
             else
             {
-                _customFrameSizeHeight = GetIntedSetting("SizeHeight");
+                _customFrameSizeHeight = GetIntSetting("SizeHeight");
                 if (_customFrameSizeHeight == -1)
                     _customFrameSizeHeight = _lastHeight == 0 ? GetOriginalHeight() : _lastHeight;
             }

@@ -753,7 +753,7 @@ namespace Sytemex.Converter.UI.Model {
     /// Lets outside code announce IsEnabledChangeVideoName again after
     /// FilesController.IsDragFilesEnabled changes.
     /// </summary>
-    internal void RefreshEnabledChahgeVideoName() {
+    internal void RefreshEnabledChangeVideoName() {
       base.OnPropertyChanged("IsEnabledChangeVideoName");
     }
 

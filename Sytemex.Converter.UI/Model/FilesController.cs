@@ -60,19 +60,19 @@ namespace Sytemex.Converter.UI.Model
             get { return _normalizedCountFiles; }
         }
 
-        private static int _oneFileHeght = 70;
-        private static int _fileListWorkAreaHight = 460;
-        public static int HightFileListWorkArea
+        private static int _oneFileHeight = 70;
+        private static int _fileListWorkAreaHeight = 460;
+        public static int HeightFileListWorkArea
         {
-            get { return _fileListWorkAreaHight; }
+            get { return _fileListWorkAreaHeight; }
             set
             {
-                if (_fileListWorkAreaHight == value)
+                if (_fileListWorkAreaHeight == value)
                     return;
 
-                _fileListWorkAreaHight = value;
+                _fileListWorkAreaHeight = value;
 
-                int normalizedCount = _fileListWorkAreaHight / _oneFileHeght;
+                int normalizedCount = _fileListWorkAreaHeight / _oneFileHeight;
 
                 if (normalizedCount == _normalizedCountFiles)
                     return;
@@ -410,7 +410,7 @@ namespace Sytemex.Converter.UI.Model
             foreach (FileForConvert file in _fileForConvertCollection)
             {
                 if (!file.IsEmpty)
-                    file.RefreshEnabledChahgeVideoName();
+                    file.RefreshEnabledChangeVideoName();
             }
         }
 

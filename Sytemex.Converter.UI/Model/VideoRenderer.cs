@@ -30,7 +30,7 @@ namespace Sytemex.Converter.UI.Model
         /// <summary>
         /// The frame every joined file is fitted into; CTMSplit sets it from the first file of the run.
         /// </summary>
-        internal static FrameSize RecomendedFrameSize { get; set; }
+        internal static FrameSize RecommendedFrameSize { get; set; }
 
         public string OutputDirectory { get; set; }
 
@@ -246,7 +246,7 @@ namespace Sytemex.Converter.UI.Model
             _taskManager = null;
             _joinTaskManager = null;
             _fileIndex = -1;
-            RecomendedFrameSize = null;
+            RecommendedFrameSize = null;
         }
 
         private void StartNextFile()

@@ -655,11 +655,11 @@ namespace Sytemex.Converter.UI.Properties
         /// <summary>
         ///   Look up a localized string similar to Start Message.
         /// </summary>
-        public static string FormStartInfoMassage
+        public static string FormStartInfoMessage
         {
             get
             {
-                return ResourceManager.GetString("FormStartInfoMassage", resourceCulture);
+                return ResourceManager.GetString("FormStartInfoMessage", resourceCulture);
             }
         }
 
@@ -840,11 +840,11 @@ namespace Sytemex.Converter.UI.Properties
         /// <summary>
         ///   Look up a localized string similar to App version:.
         /// </summary>
-        public static string ProducrVersion
+        public static string ProductVersion
         {
             get
             {
-                return ResourceManager.GetString("ProducrVersion", resourceCulture);
+                return ResourceManager.GetString("ProductVersion", resourceCulture);
             }
         }
 

@@ -84,7 +84,7 @@ namespace Sytemex.Converter.UI.Utils
             return e.Data.GetData(DataFormats.FileDrop) as string[] ?? new string[0];
         }
 
-        public static string GetSignleFilenameByDragEvent(DragEventArgs e)
+        public static string GetSingleFilenameByDragEvent(DragEventArgs e)
         {
             return GetMultipleFilenameByDragEvent(e).FirstOrDefault() ?? string.Empty;
         }

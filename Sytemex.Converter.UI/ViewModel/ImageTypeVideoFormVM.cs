@@ -24,7 +24,7 @@ namespace Sytemex.Converter.UI.ViewModel
         /// object after that. On failure it logs the error and returns null, which leaves that slot
         /// empty.
         /// </summary>
-        private static BitmapImage GetDefaulImage()
+        private static BitmapImage GetDefaultImage()
         {
             try
             {
@@ -36,14 +36,14 @@ namespace Sytemex.Converter.UI.ViewModel
                     _defaultImage.UriSource = new Uri(@"../Resources/Images/fileImage4.png", UriKind.Relative);
                     _defaultImage.EndInit();
 
-                    Logger.WriteError("GetDefaulImage", "Был сформирован видеокадр по умолчанию (для раскадровки)");
+                    Logger.WriteError("GetDefaultImage", "Был сформирован видеокадр по умолчанию (для раскадровки)");
                 }
 
                 return _defaultImage;
             }
             catch (Exception ex)
             {
-                Logger.WriteError("ImageTypeVideoFormVM.GetDefaulImage()", "Ошибка при получении кадра по умолчанию", ex);
+                Logger.WriteError("ImageTypeVideoFormVM.GetDefaultImage()", "Ошибка при получении кадра по умолчанию", ex);
                 _defaultImage = null;
                 return null;
             }
@@ -95,7 +95,7 @@ namespace Sytemex.Converter.UI.ViewModel
                     Logger.WriteInfo("InitTapeImages: Image {0} Size: {1} x {2}", i, _image[i].Width, _image[i].Height);
                 }
                 else
-                    _image[i] = GetDefaulImage();
+                    _image[i] = GetDefaultImage();
             }
         }
 

@@ -54,14 +54,14 @@ namespace Sytemex.Converter.UI.ViewModel
 
         public Visibility SizeWindowButtonVisibility
         {
-            get => _isMaximaze ? Visibility.Hidden : _sizeWindowButtonVisibility;
+            get => _isMaximize ? Visibility.Hidden : _sizeWindowButtonVisibility;
             private set
             {
                 if (_sizeWindowButtonVisibility == value) return;
 
                 _sizeWindowButtonVisibility = value;
                 OnPropertyChanged();
-                OnPropertyChanged("IsEnableMaximazeButton");
+                OnPropertyChanged("IsEnableMaximizeButton");
                 
                 if (value != Visibility.Visible)
                 {
@@ -70,7 +70,7 @@ namespace Sytemex.Converter.UI.ViewModel
             }
         }
 
-        public bool IsEnableMaximazeButton => _sizeWindowButtonVisibility == Visibility.Visible;
+        public bool IsEnableMaximizeButton => _sizeWindowButtonVisibility == Visibility.Visible;
         
         public System.Windows.Visibility SizeWindowButtonShadowVisibility
         {
@@ -91,7 +91,7 @@ namespace Sytemex.Converter.UI.ViewModel
 
         #region CLASS LIFECYCLE
 
-        private bool _isMaximaze = false;
+        private bool _isMaximize = false;
         
         private double _topNormal = 0;
         private double _heightNormal = 0;
@@ -149,7 +149,7 @@ namespace Sytemex.Converter.UI.ViewModel
         }
 
 
-        internal void LincToSiteEcecuted(Uri uri)
+        internal void LinkToSiteExecuted(Uri uri)
         {
             if(uri == null) return;
 
@@ -186,11 +186,11 @@ namespace Sytemex.Converter.UI.ViewModel
 
         #endregion
 
-        #region btnMaximaze
+        #region btnMaximize
 
-        internal void BtnMaximazeExecute()
+        internal void BtnMaximizeExecute()
         {
-            if (_isMaximaze)
+            if (_isMaximize)
                 SetNormalSizeWindow();
             else
                 SetMaxSizeWindow();
@@ -211,9 +211,9 @@ namespace Sytemex.Converter.UI.ViewModel
         
         private void SetNormalSizeWindow()
         {
-            if(!_isMaximaze) return;
+            if(!_isMaximize) return;
             
-            _isMaximaze = false;
+            _isMaximize = false;
 
             _mainWindow.Top = _topNormal;
             WindowHeight = _heightNormal;
@@ -223,9 +223,9 @@ namespace Sytemex.Converter.UI.ViewModel
 
         private void SetMaxSizeWindow()
         {
-            if(_isMaximaze) return;
+            if(_isMaximize) return;
             
-            _isMaximaze = true;
+            _isMaximize = true;
 
             _topNormal = _mainWindow.Top;
             _heightNormal = WindowHeight;
@@ -242,7 +242,7 @@ namespace Sytemex.Converter.UI.ViewModel
 
         private Style _maximizeButtonStyle;
 
-        #endregion //btnMaximaze
+        #endregion //btnMaximize
 
 
         #region btnLike
@@ -295,7 +295,7 @@ namespace Sytemex.Converter.UI.ViewModel
 
         internal void ButtonLikeMouseLeftButtonDown()
         {
-            LincToSiteEcecuted(new Uri(Resources.ButtonLikeLink));
+            LinkToSiteExecuted(new Uri(Resources.ButtonLikeLink));
         }
         #endregion //btnLike
         #endregion //COMMANDS

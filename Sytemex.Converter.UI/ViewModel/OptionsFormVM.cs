@@ -53,7 +53,7 @@ namespace Sytemex.Converter.UI.ViewModel
             }
         }
 
-        internal void LincToSiteEcecuted(Uri uri)
+        internal void LinkToSiteExecuted(Uri uri)
         {
             if (uri == null) return;
 

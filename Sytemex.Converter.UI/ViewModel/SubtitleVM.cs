@@ -17,7 +17,7 @@ namespace Sytemex.Converter.UI.ViewModel
         private bool _isContentSubtitle;
 
         private static SolidColorBrush _backgroundNotSubtitle = new SolidColorBrush(Color.FromArgb(255, 153, 153, 153));
-        private static SolidColorBrush _backgroundWhithSubtitle = new SolidColorBrush(Color.FromArgb(255, 51, 51, 51));
+        private static SolidColorBrush _backgroundWithSubtitle = new SolidColorBrush(Color.FromArgb(255, 51, 51, 51));
 
 
         public SubtitleVM(FileForConvert fileForConvert)
@@ -75,7 +75,7 @@ namespace Sytemex.Converter.UI.ViewModel
 
 
         public SolidColorBrush ColorPath => PathToFileWithSubtitle != Resources.FormSubtitleSelectFileText
-            ? _backgroundWhithSubtitle
+            ? _backgroundWithSubtitle
             : _backgroundNotSubtitle;
 
         public string FontPathStyle => PathToFileWithSubtitle != Resources.FormSubtitleSelectFileText

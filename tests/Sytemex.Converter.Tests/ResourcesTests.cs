@@ -14,13 +14,13 @@ namespace Sytemex.Converter.Tests
             {
                 Resources.Culture = CultureInfo.InvariantCulture;
                 Assert.Equal("Open folder", Resources.ButtonOpenFolder);
-                // The header shows ProducrVersion; Options and the update check use the assembly's.
+                // The header shows ProductVersion; Options and the update check use the assembly's.
                 string version = typeof(Resources).Assembly.GetName().Version.ToString();
-                Assert.Equal(version, Resources.ProducrVersion);
+                Assert.Equal(version, Resources.ProductVersion);
 
                 Resources.Culture = new CultureInfo("ru");
                 Assert.Equal("Открыть папку", Resources.ButtonOpenFolder);
-                Assert.Equal(version, Resources.ProducrVersion);
+                Assert.Equal(version, Resources.ProductVersion);
             }
             finally
             {
