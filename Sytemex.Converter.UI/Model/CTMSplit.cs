@@ -176,12 +176,7 @@ namespace Sytemex.Converter.UI.Model
         {
             if(options.AudioSampleRate == 0 || options.AudioSampleRate == -1)
             {
-                int audioSampleRate = audioInfo.SampleRate;
-
-                if (audioSampleRate != Helpers.GetCorrectSampleRate(audioSampleRate))
-                    audioSampleRate = Helpers.GetCorrectSampleRate(audioSampleRate);
-
-                options.AudioSampleRate = audioSampleRate;
+                options.AudioSampleRate = Helpers.GetCorrectSampleRate(audioInfo.SampleRate);
             }
         }
 
